@@ -16,7 +16,7 @@ namespace Tests
 	/// frmSpellCheck, created as Program creates it, on requests stored as the calling program stores
 	/// them; run from the output folder, where its Dictionaries are.
 	/// </summary>
-	public class SpellCheckWindowTests : DatabaseTest
+	public class SpellCheckWindowTests : DatabaseTest, IDisposable
 	{
 		const string Misspelt = "Pleese check the basment and the basment door.";
 		readonly string tag = Unique();
@@ -140,7 +140,7 @@ namespace Tests
 
 		MenuItem MenuItem(string text) => Memo.ContextMenu?.MenuItems.Cast<MenuItem>().FirstOrDefault(item => item.Text == text);
 
-		void Dispose()
+		public void Dispose()
 		{
 			cFldSysSetting settings = new cFldSysSetting();
 			settings.Blank();
@@ -159,7 +159,6 @@ namespace Tests
 			Assert.Equal("Work Order 60", Field<TextEdit>("textEditDescription2").Text);
 			Assert.Equal("3 highlights", Label);
 			Assert.Equal(3, Stored(id).HighlightCount);
-			Dispose();
 		}
 
 		[Fact]
@@ -170,50 +169,35 @@ namespace Tests
 			Memo.AppendText(" wrnog, wrnog");
 			Tick();
 			Assert.Equal("3 highlights", Label);
-			Dispose();
 		}
 
 		[Fact]
 		public void TheCustomDictionarySettingReplacesTheWordListsPath()
 		{
-			try
-			{
-				CustomDictionary("Y", "N", "basment");
-				CustomDictionary("N", "Y", "Pleese");
-				OpenAndWait(NewCheck(Misspelt));
-				Assert.Equal("1 highlight", Label);
-				form.Dispose();
-				OpenAndWait(NewCheck(Misspelt), true);
-				Assert.Equal("2 highlights", Label);
-			}
-			finally
-			{
-				Dispose();
-			}
+			CustomDictionary("Y", "N", "basment");
+			CustomDictionary("N", "Y", "Pleese");
+			OpenAndWait(NewCheck(Misspelt));
+			Assert.Equal("1 highlight", Label);
+			form.Dispose();
+			OpenAndWait(NewCheck(Misspelt), true);
+			Assert.Equal("2 highlights", Label);
 		}
 
 		[Fact]
 		public void SaveStoresTheTextCompletesAndBacksUpTheWordList()
 		{
-			try
-			{
-				string word = "zq" + tag;
-				CustomDictionary("Y", "N", word);
-				Guid id = NewCheck(Misspelt);
-				OpenAndWait(id);
-				Memo.Text = "Please check the basment, " + word + ".";
-				Field<SimpleButton>("buttonSave2").PerformClick();
-				Assert.True(form.IsDisposed);
-				Assert.Equal("Please check the basment, " + word + ".", StoredText(id));
-				Assert.Equal(new object[] { "COM", 1 }, new object[] { Stored(id).Status, Stored(id).HighlightCount });
-				cSpellCheckCustom custom = new cSpellCheckCustom();
-				custom.Load("CustomText = '" + word + "'");
-				Assert.Equal(User, custom.Username);
-			}
-			finally
-			{
-				Dispose();
-			}
+			string word = "zq" + tag;
+			CustomDictionary("Y", "N", word);
+			Guid id = NewCheck(Misspelt);
+			OpenAndWait(id);
+			Memo.Text = "Please check the basment, " + word + ".";
+			Field<SimpleButton>("buttonSave2").PerformClick();
+			Assert.True(form.IsDisposed);
+			Assert.Equal("Please check the basment, " + word + ".", StoredText(id));
+			Assert.Equal(new object[] { "COM", 1 }, new object[] { Stored(id).Status, Stored(id).HighlightCount });
+			cSpellCheckCustom custom = new cSpellCheckCustom();
+			custom.Load("CustomText = '" + word + "'");
+			Assert.Equal(User, custom.Username);
 		}
 
 		[Fact]
@@ -248,25 +232,18 @@ namespace Tests
 		[Fact]
 		public void AddToDictionaryCountsTheWordAsSpeltAndSaveBacksItUp()
 		{
-			try
-			{
-				string path = CustomDictionary("Y", "N");
-				Guid id = NewCheck(Misspelt);
-				OpenAndWait(id);
-				RightClick("basment");
-				MenuItem("Add to Dictionary").PerformClick();
-				Tick();
-				Assert.Equal("1 highlight", Label);
-				Assert.Contains("basment", File.ReadAllLines(path));
-				Field<SimpleButton>("buttonSave2").PerformClick();
-				cSpellCheckCustom custom = new cSpellCheckCustom();
-				custom.Load("CustomText = 'basment'");
-				Assert.False(custom.EOF());
-			}
-			finally
-			{
-				Dispose();
-			}
+			string path = CustomDictionary("Y", "N");
+			Guid id = NewCheck(Misspelt);
+			OpenAndWait(id);
+			RightClick("basment");
+			MenuItem("Add to Dictionary").PerformClick();
+			Tick();
+			Assert.Equal("1 highlight", Label);
+			Assert.Contains("basment", File.ReadAllLines(path));
+			Field<SimpleButton>("buttonSave2").PerformClick();
+			cSpellCheckCustom custom = new cSpellCheckCustom();
+			custom.Load("CustomText = 'basment'");
+			Assert.False(custom.EOF());
 		}
 
 		[Fact]
@@ -280,7 +257,6 @@ namespace Tests
 			Assert.Equal("2 highlights", Label);
 			RightClick("check");
 			Assert.Null(MenuItem("Add to Dictionary"));
-			Dispose();
 		}
 	}
 }
