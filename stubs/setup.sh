@@ -16,9 +16,9 @@ fi
 # SQL Server reads a backslash in a literal as itself.
 mode="STRICT_TRANS_TABLES,ERROR_FOR_DIVISION_BY_ZERO,NO_ENGINE_SUBSTITUTION,NO_BACKSLASH_ESCAPES"
 printf '[mariadbd]\nsql_mode=%s\n' "$mode" > /etc/mysql/mariadb.conf.d/99-elretra.cnf
-if ! mariadb-admin ping --silent 2>/dev/null; then
+if ! mariadb-admin ping --silent >/dev/null 2>&1; then
 	service mariadb start >/dev/null 2>&1 || (mysqld_safe >/dev/null 2>&1 &)
-	for _ in $(seq 60); do mariadb-admin ping --silent 2>/dev/null && break; sleep 1; done
+	for _ in $(seq 60); do mariadb-admin ping --silent >/dev/null 2>&1 && break; sleep 1; done
 fi
 mariadb -e "SET GLOBAL sql_mode = '$mode'"
 
