@@ -26,13 +26,13 @@ namespace DevExpress.XtraEditors.Repository
 	/// <summary>The settings of a TextEdit or MemoEdit.</summary>
 	public class RepositoryItemTextEdit : ISupportInitialize
 	{
-		readonly TextEdit editor;
+		readonly TextBoxBase editor;
 		BorderStyles borderStyle;
 
-		internal RepositoryItemTextEdit(TextEdit editor)
+		internal RepositoryItemTextEdit(TextBoxBase editor, Action applyAppearance)
 		{
 			this.editor = editor;
-			Appearance = new AppearanceObject(editor.ApplyAppearance);
+			Appearance = new AppearanceObject(applyAppearance);
 		}
 
 		public AppearanceObject Appearance { get; }
@@ -140,7 +140,7 @@ namespace DevExpress.XtraEditors
 	{
 		public TextEdit()
 		{
-			Properties = new RepositoryItemTextEdit(this);
+			Properties = new RepositoryItemTextEdit(this, ApplyAppearance);
 		}
 
 		public RepositoryItemTextEdit Properties { get; }
@@ -151,7 +151,7 @@ namespace DevExpress.XtraEditors
 			set => Text = value?.ToString();
 		}
 
-		internal void ApplyAppearance()
+		void ApplyAppearance()
 		{
 			AppearanceObject appearance = Properties.Appearance;
 			if (appearance.Options.UseFont && appearance.Font != null)
@@ -161,14 +161,25 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
-	/// <summary>A multi-line editor over a TextBox.</summary>
-	public class MemoEdit : TextEdit
+	/// <summary>A multi-line editor over a RichTextBox, so that the spell checker can mark words in its text.</summary>
+	public class MemoEdit : RichTextBox
 	{
 		public MemoEdit()
 		{
-			Multiline = true;
-			AcceptsReturn = true;
-			ScrollBars = ScrollBars.Vertical;
+			Properties = new RepositoryItemTextEdit(this, () =>
+			{
+				if (Properties.Appearance.Options.UseFont && Properties.Appearance.Font != null)
+					Font = Properties.Appearance.Font;
+			});
+			ScrollBars = RichTextBoxScrollBars.Vertical;
+		}
+
+		public RepositoryItemTextEdit Properties { get; }
+
+		public object EditValue
+		{
+			get => Text;
+			set => Text = value?.ToString();
 		}
 	}
 

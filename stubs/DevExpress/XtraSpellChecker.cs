@@ -1,11 +1,13 @@
 // Stand-in for DevExpress.XtraSpellChecker, which no registry here serves: the spell checker that
 // frmSpellCheck uses. It checks the words of a control's text against Hunspell dictionaries, read
-// by WeCantSpell.Hunspell, and a custom word list; raises the checker's events; checks again as the
-// user types; and gives a control a menu with suggestions and Add to Dictionary.
+// by WeCantSpell.Hunspell, and a custom word list; raises the checker's events; marks the misspelt
+// words in a RichTextBox's text; checks again as the user types; and gives a control a menu with
+// suggestions and Add to Dictionary.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -193,14 +195,17 @@ namespace DevExpress.XtraSpellChecker
 
 		/// <summary>
 		/// Raises BeforeCheck, NotInDictionaryWordFound for each word of the control's text that no
-		/// dictionary holds, AfterCheck, then CheckCompleteFormShowing, whose handler may suppress
-		/// the closing message.
+		/// dictionary holds, and AfterCheck; marks those words in a RichTextBox; then raises
+		/// CheckCompleteFormShowing, whose handler may suppress the closing message.
 		/// </summary>
 		public void Check(Control control)
 		{
 			BeforeCheck?.Invoke(this, new BeforeCheckEventArgs());
-			foreach (Match word in Misspelt(control.Text))
+			List<Match> misspelt = Misspelt(control.Text);
+			foreach (Match word in misspelt)
 				NotInDictionaryWordFound?.Invoke(this, new NotInDictionaryWordFoundEventArgs());
+			if (control is RichTextBox box)
+				Mark(box, misspelt);
 			AfterCheck?.Invoke(this, new AfterCheckEventArgs());
 			FormShowingEventArgs showing = new FormShowingEventArgs();
 			CheckCompleteFormShowing?.Invoke(this, showing);
@@ -218,6 +223,29 @@ namespace DevExpress.XtraSpellChecker
 				if (SpellCheckMode == SpellCheckMode.AsYouType)
 					Check(control);
 			};
+		}
+
+		/// <summary>
+		/// Makes the misspelt words red and underlined and the rest plain, then gives back the
+		/// user's caret and selection. Each selection scrolls the box to it, so the box goes to its
+		/// end and back up to the line that was at the top before the caret is put back.
+		/// </summary>
+		static void Mark(RichTextBox box, List<Match> misspelt)
+		{
+			int start = box.SelectionStart, length = box.SelectionLength, top = box.GetCharIndexFromPosition(Point.Empty);
+			box.SelectAll();
+			box.SelectionColor = box.ForeColor;
+			box.SelectionFont = box.Font;
+			Font underlined = new Font(box.Font, FontStyle.Underline);
+			foreach (Match word in misspelt)
+			{
+				box.Select(word.Index, word.Length);
+				box.SelectionColor = Color.Red;
+				box.SelectionFont = underlined;
+			}
+			box.Select(box.TextLength, 0);
+			box.Select(top, 0);
+			box.Select(start, length);
 		}
 
 		List<Match> Misspelt(string text)
