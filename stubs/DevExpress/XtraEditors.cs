@@ -93,6 +93,13 @@ namespace DevExpress.XtraEditors
 		public AppearanceOptions Options { get; }
 
 		public TextOptions TextOptions { get; }
+
+		/// <summary>Gives the control this Font where UseFont is set.</summary>
+		internal void ApplyFont(Control control)
+		{
+			if (Options.UseFont && font != null)
+				control.Font = font;
+		}
 	}
 
 	public class AppearanceOptions
@@ -154,8 +161,7 @@ namespace DevExpress.XtraEditors
 		void ApplyAppearance()
 		{
 			AppearanceObject appearance = Properties.Appearance;
-			if (appearance.Options.UseFont && appearance.Font != null)
-				Font = appearance.Font;
+			appearance.ApplyFont(this);
 			if (appearance.Options.UseTextOptions)
 				TextAlign = appearance.TextOptions.HAlignment == HorzAlignment.Center ? HorizontalAlignment.Center : HorizontalAlignment.Left;
 		}
@@ -166,11 +172,7 @@ namespace DevExpress.XtraEditors
 	{
 		public MemoEdit()
 		{
-			Properties = new RepositoryItemTextEdit(this, () =>
-			{
-				if (Properties.Appearance.Options.UseFont && Properties.Appearance.Font != null)
-					Font = Properties.Appearance.Font;
-			});
+			Properties = new RepositoryItemTextEdit(this, () => Properties.Appearance.ApplyFont(this));
 			ScrollBars = RichTextBoxScrollBars.Vertical;
 		}
 
@@ -213,11 +215,7 @@ namespace DevExpress.XtraEditors
 
 		public LabelControl()
 		{
-			Appearance = new AppearanceObject(() =>
-			{
-				if (Appearance.Options.UseFont && Appearance.Font != null)
-					Font = Appearance.Font;
-			});
+			Appearance = new AppearanceObject(() => Appearance.ApplyFont(this));
 		}
 
 		public AppearanceObject Appearance { get; }
