@@ -46,6 +46,21 @@ namespace Tests
 			Assert.True(settings.EOF());
 			Assert.Equal(Guid.Empty, settings.FldSysSettingId);
 			Assert.Equal("", settings.SettingValue);
+
+			// MovePrevious before the first row stays there.
+			settings.MovePrevious();
+			settings.ItemSet();
+			Assert.True(settings.EOF());
+			cEmployee employee = new cEmployee();
+			employee.Load("UserName = 'none " + tag + "'");
+			employee.MovePrevious();
+			employee.ItemSet();
+			Assert.True(employee.EOF());
+			cSpellCheckText text = new cSpellCheckText();
+			text.Load("CheckText = 'none " + tag + "'");
+			text.MovePrevious();
+			text.ItemSet();
+			Assert.True(text.EOF());
 		}
 
 		[Fact]

@@ -731,7 +731,7 @@ namespace ElreTra
 		/// </summary>
 		public void MovePrevious()
 		{
-			if (iRowPointer == 0)
+			if (iRowPointer <= 0)
 			{
 				iRowPointer = -1;
 			}

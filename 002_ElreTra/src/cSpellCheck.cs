@@ -389,7 +389,7 @@ public class cSpellCheck {
 	}
 	public void				MovePrevious			() {
 
-		if(iRowPointer == 0) {
+		if(iRowPointer <= 0) {
 
 			iRowPointer = -1;
 

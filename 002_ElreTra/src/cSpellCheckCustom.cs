@@ -470,7 +470,7 @@ namespace ElreTra
 
 		public void MovePrevious()
 		{
-			if (iRowPointer == 0)
+			if (iRowPointer <= 0)
 			{
 				iRowPointer = -1;
 			}

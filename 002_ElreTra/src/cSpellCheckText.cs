@@ -255,7 +255,7 @@ namespace ElreTra
 
         public void MovePrevious()
         {
-            if (iRowPointer == 0) { iRowPointer = -1; } else { if (iRowPointer <= iRowCount) { iRowPointer = iRowPointer - 1; } }
+            if (iRowPointer <= 0) { iRowPointer = -1; } else { if (iRowPointer <= iRowCount) { iRowPointer = iRowPointer - 1; } }
         }
 
         public void MoveToSlot(int lSlot)
