@@ -176,11 +176,15 @@ namespace Tests
 			cSpellCheckText text = new cSpellCheckText();
 			text.Blank();
 			text.CheckText = Unique();
+			text.SetUserID(7);
 			text.Commit();
 			Guid id = text.SpellCheckTextId;
 			DateTime to = DateTime.UtcNow.AddMinutes(1);
 
 			cSpellCheckText found = new cSpellCheckText();
+			// The audit records the object's own user id.
+			found.Load("SpellCheckTextId IN (SELECT SpellCheckTextId FROM zzSpellCheckText WHERE zzUID = 7)");
+			Assert.Contains(id, Ids(found));
 			found.LoadInsertsUpdates(from, to);
 			Assert.Contains(id, Ids(found));
 			found.LoadInsertsUpdates(to, to.AddMinutes(1));

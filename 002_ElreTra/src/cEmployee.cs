@@ -1024,7 +1024,7 @@ namespace ElreTra
 				mtProps.EmployeeId.ToString(),
 				InsertValues(),
 				miAuditLevel,
-				BOGlobals.glUID.ToString());
+				mlUID.ToString());
 
 			SqlCommand cmd;
 			if (!BOGlobals.gbInTransaction)
@@ -1063,7 +1063,7 @@ namespace ElreTra
 				mtProps.EmployeeId.ToString(),
 				InsertValues(),
 				miAuditLevel,
-				BOGlobals.glUID.ToString(),
+				mlUID.ToString(),
 				strHardDelete);
 
 			SqlCommand cmd;
@@ -1096,7 +1096,7 @@ namespace ElreTra
 				mtProps.EmployeeId.ToString(),
 				InsertValues(),
 				miAuditLevel,
-				BOGlobals.glUID.ToString(),
+				mlUID.ToString(),
 				sCriteria.Replace("'", "''"),
 				strHardDelete);
 
@@ -1329,7 +1329,7 @@ namespace ElreTra
 				mtProps.EmployeeId,
 				InsertValues(),
 				miAuditLevel,
-				BOGlobals.glUID));
+				mlUID));
 		}
 
 		/// <summary>
@@ -1342,7 +1342,7 @@ namespace ElreTra
 				mtProps.EmployeeId,
 				InsertValues(),
 				miAuditLevel,
-				BOGlobals.glUID));
+				mlUID));
 		}
 
 		/// <summary>

@@ -464,7 +464,7 @@ namespace ElreTra
                 BOGlobals.conn = new System.Data.SqlClient.SqlConnection("server=" + BOGlobals.gsServer + ";database=" + BOGlobals.gsDatabase + ";user=" + BOGlobals.gsUser + ";password=" + BOGlobals.gsPassword);
                 BOGlobals.conn.Open();
 		    }
-		    string sCmd = String.Format("exec zsp_FldSysSettingCommit '{0}', {1}, {2}, '', {3}",mtProps.FldSysSettingId.ToString(),  InsertValues(), miAuditLevel, BOGlobals.glUID);
+		    string sCmd = String.Format("exec zsp_FldSysSettingCommit '{0}', {1}, {2}, '', {3}",mtProps.FldSysSettingId.ToString(),  InsertValues(), miAuditLevel, mlUID);
             SqlCommand cmd;
 		    if (!BOGlobals.gbInTransaction)
 			    cmd = new System.Data.SqlClient.SqlCommand(sCmd, BOGlobals.conn);
@@ -499,7 +499,7 @@ namespace ElreTra
 		    }
 
             string sCmd; 
-            sCmd = String.Format("exec zsp_FldSysSettingDelete '{0}', {1}, {2}, {3}, '', {4}",mtProps.FldSysSettingId.ToString(), InsertValues(), miAuditLevel, BOGlobals.glUID, sDel);
+            sCmd = String.Format("exec zsp_FldSysSettingDelete '{0}', {1}, {2}, {3}, '', {4}",mtProps.FldSysSettingId.ToString(), InsertValues(), miAuditLevel, mlUID, sDel);
 
             SqlCommand cmd;
 	        if (!BOGlobals.gbInTransaction)
@@ -524,7 +524,7 @@ namespace ElreTra
                 BOGlobals.conn = new System.Data.SqlClient.SqlConnection("server=" + BOGlobals.gsServer + ";database=" + BOGlobals.gsDatabase + ";user=" + BOGlobals.gsUser + ";password=" + BOGlobals.gsPassword);
                 BOGlobals.conn.Open();
 	        }
-	        sCmd = String.Format("exec zsp_FldSysSettingDelete '{0}', {1}, {2}, {3}, '{4}', {5}",mtProps.FldSysSettingId.ToString(), InsertValues(), miAuditLevel, BOGlobals.glUID, sCriteria.Replace("'","''"), sDel);
+	        sCmd = String.Format("exec zsp_FldSysSettingDelete '{0}', {1}, {2}, {3}, '{4}', {5}",mtProps.FldSysSettingId.ToString(), InsertValues(), miAuditLevel, mlUID, sCriteria.Replace("'","''"), sDel);
 
             SqlCommand cmd;
 	        if (!BOGlobals.gbInTransaction)
@@ -697,13 +697,13 @@ namespace ElreTra
         
         public string GetDeleteCommand()
         {
-            return string.Format("EXEC zsp_FldSysSettingDelete '{0}', {1}, {2}, {3},'',0",mtProps.FldSysSettingId, InsertValues(), miAuditLevel, BOGlobals.glUID);
+            return string.Format("EXEC zsp_FldSysSettingDelete '{0}', {1}, {2}, {3},'',0",mtProps.FldSysSettingId, InsertValues(), miAuditLevel, mlUID);
 
         }
         
         public string GetCommitCommand()
         {
-            return string.Format("EXEC zsp_FldSysSettingCommit '{0}', {1}, {2}, '', {3}",mtProps.FldSysSettingId, InsertValues(), miAuditLevel, BOGlobals.glUID);
+            return string.Format("EXEC zsp_FldSysSettingCommit '{0}', {1}, {2}, '', {3}",mtProps.FldSysSettingId, InsertValues(), miAuditLevel, mlUID);
 
         }
         

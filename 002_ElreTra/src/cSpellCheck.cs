@@ -572,7 +572,7 @@ public class cSpellCheck {
 
 		string				query						= @"exec zsp_SpellCheckCommit '{0}', {1}, {2}, '', {3}";
 
-		query = string.Format(query, mtProps.SpellCheckId.ToString(), InsertValues(), miAuditLevel, BOGlobals.glUID.ToString());
+		query = string.Format(query, mtProps.SpellCheckId.ToString(), InsertValues(), miAuditLevel, mlUID.ToString());
 
 		SqlCommand cmd;
 
@@ -604,7 +604,7 @@ public class cSpellCheck {
 			BOGlobals.conn.Open();
 		}
 
-		query = string.Format(query, mtProps.SpellCheckId.ToString(), InsertValues(), miAuditLevel, BOGlobals.glUID.ToString(), delete);
+		query = string.Format(query, mtProps.SpellCheckId.ToString(), InsertValues(), miAuditLevel, mlUID.ToString(), delete);
 
 		SqlCommand cmd;
 
@@ -630,7 +630,7 @@ public class cSpellCheck {
 			BOGlobals.conn.Open();
 		}
 
-		query = string.Format(query, mtProps.SpellCheckId.ToString(), InsertValues(), miAuditLevel, BOGlobals.glUID.ToString(), sCriteria.Replace("'", "''"), delete);
+		query = string.Format(query, mtProps.SpellCheckId.ToString(), InsertValues(), miAuditLevel, mlUID.ToString(), sCriteria.Replace("'", "''"), delete);
 
 		SqlCommand cmd;
 
@@ -832,13 +832,13 @@ public class cSpellCheck {
 
 	public string			GetDeleteCommand		() {
 
-		return string.Format(@"EXEC zsp_SpellCheckDelete '{0}', {1}, {2}, {3},'',0", mtProps.SpellCheckId, InsertValues(), miAuditLevel, BOGlobals.glUID);
+		return string.Format(@"EXEC zsp_SpellCheckDelete '{0}', {1}, {2}, {3},'',0", mtProps.SpellCheckId, InsertValues(), miAuditLevel, mlUID);
 
 	}
 
 	public string			GetCommitCommand		() {
 
-		return string.Format(@"EXEC zsp_SpellCheckCommit '{0}', {1}, {2}, '', {3}", mtProps.SpellCheckId, InsertValues(), miAuditLevel, BOGlobals.glUID);
+		return string.Format(@"EXEC zsp_SpellCheckCommit '{0}', {1}, {2}, '', {3}", mtProps.SpellCheckId, InsertValues(), miAuditLevel, mlUID);
 
 	}
 

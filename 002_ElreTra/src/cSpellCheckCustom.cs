@@ -656,7 +656,7 @@ namespace ElreTra
 												, mtProps.SpellCheckCustomId.ToString()
 												, InsertValues()
 												, miAuditLevel.ToString()
-												, BOGlobals.glUID.ToString()
+												, mlUID.ToString()
 												);
 
 			System.Data.SqlClient.SqlCommand cmd;
@@ -714,7 +714,7 @@ namespace ElreTra
 										 , mtProps.SpellCheckCustomId.ToString()
 										 , InsertValues()
 										 , miAuditLevel.ToString()
-										 , BOGlobals.glUID.ToString()
+										 , mlUID.ToString()
 										 , strHardDelete
 										 );
 
@@ -765,7 +765,7 @@ namespace ElreTra
 										 , mtProps.SpellCheckCustomId.ToString()
 										 , InsertValues()
 										 , miAuditLevel.ToString()
-										 , BOGlobals.glUID.ToString()
+										 , mlUID.ToString()
 										 , sCriteria.Replace("'", "''")
 										 , strHardDelete
 										 );
@@ -993,7 +993,7 @@ namespace ElreTra
 				, mtProps.SpellCheckCustomId.ToString()
 				, InsertValues()
 				, miAuditLevel.ToString()
-				, BOGlobals.glUID.ToString()
+				, mlUID.ToString()
 				));
 
 		}
@@ -1005,7 +1005,7 @@ namespace ElreTra
 				, mtProps.SpellCheckCustomId.ToString()
 				, InsertValues()
 				, miAuditLevel.ToString()
-				, BOGlobals.glUID.ToString()
+				, mlUID.ToString()
 				));
 		}
 

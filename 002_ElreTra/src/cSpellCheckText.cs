@@ -373,7 +373,7 @@ namespace ElreTra
                 BOGlobals.conn.Open();
             }
 
-            string tcCmd = string.Format("exec zsp_SpellCheckTextCommit '{0}', {1}, {2}, '', {3}", mtProps.SpellCheckTextId.ToString(), InsertValues(), miAuditLevel, BOGlobals.glUID.ToString());
+            string tcCmd = string.Format("exec zsp_SpellCheckTextCommit '{0}', {1}, {2}, '', {3}", mtProps.SpellCheckTextId.ToString(), InsertValues(), miAuditLevel, mlUID.ToString());
 
             SqlCommand cmd;
             if (!BOGlobals.gbInTransaction) cmd = new SqlCommand(tcCmd, BOGlobals.conn); else cmd = new SqlCommand(tcCmd, BOGlobals.conn, BOGlobals.trans);
@@ -405,7 +405,7 @@ namespace ElreTra
                 BOGlobals.conn.Open();
             }
 
-            tcCmd = string.Format("exec zsp_SpellCheckTextDelete '{0}', {1}, {2}, {3}, '', {4}", mtProps.SpellCheckTextId.ToString(), InsertValues(), miAuditLevel, BOGlobals.glUID.ToString(), tcHardDelete);
+            tcCmd = string.Format("exec zsp_SpellCheckTextDelete '{0}', {1}, {2}, {3}, '', {4}", mtProps.SpellCheckTextId.ToString(), InsertValues(), miAuditLevel, mlUID.ToString(), tcHardDelete);
             SqlCommand cmd;
             if (!BOGlobals.gbInTransaction) cmd = new SqlCommand(tcCmd, BOGlobals.conn); else cmd = new SqlCommand(tcCmd, BOGlobals.conn, BOGlobals.trans);
 
@@ -431,7 +431,7 @@ namespace ElreTra
                 BOGlobals.conn.Open();
             }
 
-            tcCmd = string.Format("exec zsp_SpellCheckTextDelete '{0}', {1}, {2}, {3}, '{4}', {5}", mtProps.SpellCheckTextId.ToString(), InsertValues(), miAuditLevel, BOGlobals.glUID.ToString(), sCriteria.Replace("'","''"), tcHardDelete);
+            tcCmd = string.Format("exec zsp_SpellCheckTextDelete '{0}', {1}, {2}, {3}, '{4}', {5}", mtProps.SpellCheckTextId.ToString(), InsertValues(), miAuditLevel, mlUID.ToString(), sCriteria.Replace("'","''"), tcHardDelete);
             SqlCommand cmd;
             if (!BOGlobals.gbInTransaction) cmd = new SqlCommand(tcCmd, BOGlobals.conn); else cmd = new SqlCommand(tcCmd, BOGlobals.conn, BOGlobals.trans);
 
@@ -597,12 +597,12 @@ namespace ElreTra
 
         public string GetDeleteCommand()
         {
-            return (string.Format("EXEC zsp_SpellCheckTextDelete '{0}', {1}, {2}, {3},'',0", mtProps.SpellCheckTextId, InsertValues(), miAuditLevel, BOGlobals.glUID));
+            return (string.Format("EXEC zsp_SpellCheckTextDelete '{0}', {1}, {2}, {3},'',0", mtProps.SpellCheckTextId, InsertValues(), miAuditLevel, mlUID));
         }
 
         public string GetCommitCommand()
         {
-            return (string.Format("EXEC zsp_SpellCheckTextCommit '{0}', {1}, {2}, '', {3}", mtProps.SpellCheckTextId, InsertValues(), miAuditLevel, BOGlobals.glUID));
+            return (string.Format("EXEC zsp_SpellCheckTextCommit '{0}', {1}, {2}, '', {3}", mtProps.SpellCheckTextId, InsertValues(), miAuditLevel, mlUID));
         }
 
         public int ListCount()
