@@ -235,6 +235,11 @@ namespace Tests
 			Assert.StartsWith("EXEC zsp_SpellCheckDelete '" + Guid.Empty + "', ", check.GetDeleteCommand());
 			Assert.Equal(12, check.ColumnHeading().Split('\t').Length);
 			Assert.Equal(12, check.ColumnList().Split('\t').Length);
+			// A ", " inside a value stays in its column.
+			cSpellCheckText text = new cSpellCheckText();
+			text.Blank();
+			text.CheckText = "Yes, done";
+			Assert.Equal(Guid.Empty + "\t" + Guid.Empty + "\tYes, done", text.ColumnList());
 			check.Undo();
 			Assert.False(check.bDirty());
 			Assert.Equal("", check.EditDescription);

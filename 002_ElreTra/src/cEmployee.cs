@@ -1371,7 +1371,7 @@ namespace ElreTra
 		public string ColumnList()
 		{
 			string str = "";
-			str = mtProps.EmployeeId.ToString() + "{tab}" + InsertValues().Replace(", ", "{tab}");
+			str = mtProps.EmployeeId.ToString() + "{tab}" + string.Join("{tab}", Array.ConvertAll(InsertFields().Split(new[] { ", " }, StringSplitOptions.None), sDbFormat));
 			str = str.Replace("\r\n", "<LF>");
 			str = str.Replace("\t", "");
 			str = str.Replace("'", "");

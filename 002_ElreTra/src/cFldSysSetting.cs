@@ -749,7 +749,7 @@ namespace ElreTra
             string sList = "";
 
             
-            sList = mtProps.FldSysSettingId.ToString() + "{tab}" + InsertValues().Replace(", ", "{tab}");
+            sList = mtProps.FldSysSettingId.ToString() + "{tab}" + string.Join("{tab}", Array.ConvertAll(InsertFields().Split(new[] { ", " }, StringSplitOptions.None), sDbFormat));
             sList = sList.Replace("\r\n", "<LF>");
             sList = sList.Replace("\t", "");
             sList = sList.Replace("'", "");

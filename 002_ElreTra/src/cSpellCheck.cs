@@ -872,7 +872,7 @@ public class cSpellCheck {
 
 		string				str							= "";
 
-		str						= mtProps.SpellCheckId.ToString() + "{tab}" + InsertValues().Replace(", ", "{tab}");
+		str						= mtProps.SpellCheckId.ToString() + "{tab}" + string.Join("{tab}", Array.ConvertAll(InsertFields().Split(new[] { ", " }, StringSplitOptions.None), sDbFormat));
 
 		str = str.Replace("\r\n", "<LF>");
 		str = str.Replace("\t", "");

@@ -1048,7 +1048,7 @@ namespace ElreTra
 		{
 			string sList = "";
 
-			sList = mtProps.SpellCheckCustomId.ToString() + "{tab}" + InsertValues().Replace(", ", "{tab}");
+			sList = mtProps.SpellCheckCustomId.ToString() + "{tab}" + string.Join("{tab}", Array.ConvertAll(InsertFields().Split(new[] { ", " }, StringSplitOptions.None), sDbFormat));
 			sList = sList.Replace("\r\n", "<LF>");
 			sList = sList.Replace("\t", "");
 			sList = sList.Replace("'", "");

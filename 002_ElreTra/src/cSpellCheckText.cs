@@ -629,7 +629,7 @@ namespace ElreTra
         public string ColumnList()
         {
             string tcList = "";
-            tcList = mtProps.SpellCheckTextId.ToString() + "{tab}" + InsertValues().Replace(", ", "{tab}");
+            tcList = mtProps.SpellCheckTextId.ToString() + "{tab}" + string.Join("{tab}", Array.ConvertAll(InsertFields().Split(new[] { ", " }, StringSplitOptions.None), sDbFormat));
             tcList = tcList.Replace("\r\n", "<LF>");
             tcList = tcList.Replace("\t", "");
             tcList = tcList.Replace("'", "");
