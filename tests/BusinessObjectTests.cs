@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using ElreTra;
 using Xunit;
 
@@ -71,7 +73,10 @@ namespace Tests
 			employee.UserName = Unique();
 			employee.LastName = "O'Neil";
 			employee.HourlyCost = 12.5m;
-			employee.Commit();
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE"); // a comma decimal separator
+			try { employee.Commit(); }
+			finally { Thread.CurrentThread.CurrentCulture = culture; }
 			Assert.True(employee.EmployeeId > 0);
 
 			cEmployee loaded = new cEmployee();

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 
 namespace ElreTra
 {
@@ -873,7 +874,7 @@ namespace ElreTra
 				case "Phone": return mtProps.Phone.Trim() != "" ? "'" + mtProps.Phone.Trim().Replace("'", "''") + "'" : "Null";
 				case "ViewOnly": return "'" + mtProps.ViewOnly.Trim().Replace("'", "''") + "'";
 				case "DefaultFileTypeId": return mtProps.DefaultFileTypeId != 0 ? mtProps.DefaultFileTypeId.ToString() : "Null";
-				case "HourlyCost": return mtProps.HourlyCost.ToString();
+				case "HourlyCost": return mtProps.HourlyCost.ToString(CultureInfo.InvariantCulture);
 				case "AuthUsername": return mtProps.AuthUsername.Trim() != "" ? "'" + mtProps.AuthUsername.Trim().Replace("'", "''") + "'" : "Null";
 				case "AuthPassword": return mtProps.AuthPassword.Trim() != "" ? "'" + mtProps.AuthPassword.Trim().Replace("'", "''") + "'" : "Null";
 				case "DeletedFlag": return "'" + mtProps.DeletedFlag.Trim().Replace("'", "''") + "'";
@@ -1262,8 +1263,8 @@ namespace ElreTra
 					"SELECT " + LoadFields() + " " + 
 					"FROM zzEmployee Employee " + 
 					"WHERE zzAction = 'D' " + 
-					"AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") + 
-					"' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' " + 
+					"AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + 
+					"' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' " + 
 					"ORDER BY zzTs", 
 					BOGlobals.conn);
 			}
@@ -1273,8 +1274,8 @@ namespace ElreTra
 					"SELECT " + LoadFields() + " " + 
 					"FROM zzEmployee Employee " +
 					"WHERE zzAction = 'D' " +
-					"AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") +
-					"' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' " +
+					"AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) +
+					"' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' " +
 					"ORDER BY zzTs", 
 					BOGlobals.conn,
 					BOGlobals.trans);
@@ -1314,8 +1315,8 @@ namespace ElreTra
 			LoadBase("EmployeeId IN (" + 
 				"SELECT EmployeeId " + 
 				"FROM zzEmployee " + 
-				"WHERE zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") +
-				"' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' " + 
+				"WHERE zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) +
+				"' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' " + 
 				"AND zzAction IN ('I','U'))");
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using System.Data;
+using System.Globalization;
 
 namespace ElreTra
 {
@@ -653,12 +654,12 @@ namespace ElreTra
 	        if(!BOGlobals.gbInTransaction)
 	        {
 		        cmd = new System.Data.SqlClient.SqlCommand("SELECT " + LoadFields() + " FROM zzFldSysSetting FldSysSetting WHERE zzAction = 'D' AND " +
-		            "zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' ORDER BY zzTs", BOGlobals.conn);
+		            "zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' ORDER BY zzTs", BOGlobals.conn);
 	        }
 	        else
 	        {
 		        cmd = new System.Data.SqlClient.SqlCommand("SELECT " + LoadFields() + " FROM zzFldSysSetting FldSysSetting WHERE zzAction = 'D' AND " +
-		            "zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' ORDER BY zzTs", BOGlobals.conn, BOGlobals.trans);
+		            "zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' ORDER BY zzTs", BOGlobals.conn, BOGlobals.trans);
 	        }
 	        da = new System.Data.SqlClient.SqlDataAdapter(cmd);
 
@@ -691,7 +692,7 @@ namespace ElreTra
         private void LoadInsertsUpdatesBase(System.DateTime dFrom, System.DateTime dTo)
         {
 		
-	        LoadBase("FldSysSettingId IN (SELECT FldSysSettingId FROM zzFldSysSetting WHERE zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzAction IN ('I','U'))");
+	        LoadBase("FldSysSettingId IN (SELECT FldSysSettingId FROM zzFldSysSetting WHERE zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzAction IN ('I','U'))");
 		
         }
         

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 
 namespace ElreTra {
 public class cSpellCheck {
@@ -225,10 +226,10 @@ public class cSpellCheck {
 			mtProps.FieldName			= ds.Tables["SpellCheck"].Rows[iRowPointer]["FieldName"].ToString();
 			mtProps.MaxLength			= ds.Tables["SpellCheck"].Rows[iRowPointer]["MaxLength"].ToString() == "" ? 0 : (int)ds.Tables["SpellCheck"].Rows[iRowPointer]["MaxLength"];
 			mtProps.EditDescription		= ds.Tables["SpellCheck"].Rows[iRowPointer]["EditDescription"].ToString();
-			mtProps.StartTs				= ds.Tables["SpellCheck"].Rows[iRowPointer]["StartTs"].ToString() == "" ? Convert.ToDateTime("1900/01/01") : (DateTime)ds.Tables["SpellCheck"].Rows[iRowPointer]["StartTs"];
+			mtProps.StartTs				= ds.Tables["SpellCheck"].Rows[iRowPointer]["StartTs"].ToString() == "" ? Convert.ToDateTime("1900/01/01", CultureInfo.InvariantCulture) : (DateTime)ds.Tables["SpellCheck"].Rows[iRowPointer]["StartTs"];
 			mtProps.UserName			= ds.Tables["SpellCheck"].Rows[iRowPointer]["UserName"].ToString();
 			mtProps.Status				= ds.Tables["SpellCheck"].Rows[iRowPointer]["Status"].ToString();
-			mtProps.StatusTs			= ds.Tables["SpellCheck"].Rows[iRowPointer]["StatusTs"].ToString() == "" ? Convert.ToDateTime("1900/01/01") : (DateTime)ds.Tables["SpellCheck"].Rows[iRowPointer]["StatusTs"];
+			mtProps.StatusTs			= ds.Tables["SpellCheck"].Rows[iRowPointer]["StatusTs"].ToString() == "" ? Convert.ToDateTime("1900/01/01", CultureInfo.InvariantCulture) : (DateTime)ds.Tables["SpellCheck"].Rows[iRowPointer]["StatusTs"];
 			mtProps.HighlightCount		= ds.Tables["SpellCheck"].Rows[iRowPointer]["HighlightCount"].ToString() == "" ? 0 : (int)ds.Tables["SpellCheck"].Rows[iRowPointer]["HighlightCount"];
 
 		}
@@ -243,10 +244,10 @@ public class cSpellCheck {
 		mtProps.FieldName			= "";
 		mtProps.MaxLength			= 0;
 		mtProps.EditDescription		= "";
-		mtProps.StartTs				= Convert.ToDateTime("1900/01/01");
+		mtProps.StartTs				= Convert.ToDateTime("1900/01/01", CultureInfo.InvariantCulture);
 		mtProps.UserName			= "";
 		mtProps.Status				= "";
-		mtProps.StatusTs			= Convert.ToDateTime("1900/01/01");
+		mtProps.StatusTs			= Convert.ToDateTime("1900/01/01", CultureInfo.InvariantCulture);
 		mtProps.HighlightCount		= 0;
 	}
 
@@ -483,7 +484,7 @@ public class cSpellCheck {
 				return "'" + mtProps.EditDescription.ToString().Trim().Replace("'", "''") + "'";
 			case "StartTs":
 
-				return "'" + mtProps.StartTs.ToString(sDateFormat) + "'";
+				return "'" + mtProps.StartTs.ToString(sDateFormat, CultureInfo.InvariantCulture) + "'";
 			case "UserName":
 
 				if(mtProps.UserName.ToString().Trim() == "") return "Null";
@@ -494,7 +495,7 @@ public class cSpellCheck {
 				return "'" + mtProps.Status.ToString().Trim().Replace("'", "''") + "'";
 			case "StatusTs":
 
-				return "'" + mtProps.StatusTs.ToString(sDateFormat) + "'";
+				return "'" + mtProps.StatusTs.ToString(sDateFormat, CultureInfo.InvariantCulture) + "'";
 			case "HighlightCount":
 
 				return mtProps.HighlightCount.ToString();
@@ -785,11 +786,11 @@ public class cSpellCheck {
 
 		if(!BOGlobals.gbInTransaction) {
 
-			cmd = new SqlCommand("SELECT " + LoadFields() + " FROM zzSpellCheck SpellCheck WHERE zzAction = 'D' AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' ORDER BY zzTs", BOGlobals.conn);
+			cmd = new SqlCommand("SELECT " + LoadFields() + " FROM zzSpellCheck SpellCheck WHERE zzAction = 'D' AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' ORDER BY zzTs", BOGlobals.conn);
 
 		} else { // transaction mode
 
-			cmd = new SqlCommand("SELECT " + LoadFields() + " FROM zzSpellCheck SpellCheck WHERE zzAction = 'D' AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' ORDER BY zzTs", BOGlobals.conn, BOGlobals.trans);
+			cmd = new SqlCommand("SELECT " + LoadFields() + " FROM zzSpellCheck SpellCheck WHERE zzAction = 'D' AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' ORDER BY zzTs", BOGlobals.conn, BOGlobals.trans);
 
 		}
 
@@ -826,7 +827,7 @@ public class cSpellCheck {
 
 	private void			LoadInsertsUpdatesBase		(DateTime dFrom, DateTime dTo) {
 
-		LoadBase("SpellCheckId IN (SELECT SpellCheckId FROM zzSpellCheck WHERE zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzAction IN ('I','U'))", 0);
+		LoadBase("SpellCheckId IN (SELECT SpellCheckId FROM zzSpellCheck WHERE zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzAction IN ('I','U'))", 0);
 
 	}
 

@@ -2,6 +2,7 @@ namespace ElreTra
 {
 	using System;
 	using System.Data;
+	using System.Globalization;
 
 	public class cSpellCheckCustom
 	{
@@ -326,7 +327,7 @@ namespace ElreTra
 
 				mtProps.Username = ds.Tables["SpellCheckCustom"].Rows[iRowPointer]["Username"].ToString();
 
-				mtProps.CreateTs = ds.Tables["SpellCheckCustom"].Rows[iRowPointer]["CreateTs"].ToString() == "" ? System.Convert.ToDateTime("1900/01/01") : (System.DateTime)ds.Tables["SpellCheckCustom"].Rows[iRowPointer]["CreateTs"];
+				mtProps.CreateTs = ds.Tables["SpellCheckCustom"].Rows[iRowPointer]["CreateTs"].ToString() == "" ? System.Convert.ToDateTime("1900/01/01", CultureInfo.InvariantCulture) : (System.DateTime)ds.Tables["SpellCheckCustom"].Rows[iRowPointer]["CreateTs"];
 
 				mtProps.Exclude = ds.Tables["SpellCheckCustom"].Rows[iRowPointer]["Exclude"].ToString();
 
@@ -338,7 +339,7 @@ namespace ElreTra
 			mtProps.SpellCheckCustomId = System.Guid.Parse("00000000-0000-0000-0000-000000000000");
 			mtProps.CustomText = "";
 			mtProps.Username = "";
-			mtProps.CreateTs = System.Convert.ToDateTime("1900/01/01");
+			mtProps.CreateTs = System.Convert.ToDateTime("1900/01/01", CultureInfo.InvariantCulture);
 			mtProps.Exclude = "";
 		}
 
@@ -580,7 +581,7 @@ namespace ElreTra
 					return ("'" + mtProps.Username.ToString().Trim().Replace("'", "''") + "'");
 
 				case "CreateTs":
-					return ("'" + mtProps.CreateTs.ToString(format) + "'");
+					return ("'" + mtProps.CreateTs.ToString(format, CultureInfo.InvariantCulture) + "'");
 
 				case "Exclude":
 					return ("'" + mtProps.Exclude.ToString().Trim().Replace("'", "''") + "'");
@@ -943,11 +944,11 @@ namespace ElreTra
 
 			if (BOGlobals.gbInTransaction == false)
 			{
-				dCommand = new System.Data.SqlClient.SqlCommand("SELECT " + LoadFields() + " FROM zzSpellCheckCustom SpellCheckCustom WHERE zzAction = 'D' AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' ORDER BY zzTs", BOGlobals.conn);
+				dCommand = new System.Data.SqlClient.SqlCommand("SELECT " + LoadFields() + " FROM zzSpellCheckCustom SpellCheckCustom WHERE zzAction = 'D' AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' ORDER BY zzTs", BOGlobals.conn);
 			}
 			else
 			{
-				dCommand = new System.Data.SqlClient.SqlCommand("SELECT " + LoadFields() + " FROM zzSpellCheckCustom SpellCheckCustom WHERE zzAction = 'D' AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' ORDER BY zzTs", BOGlobals.conn, BOGlobals.trans);
+				dCommand = new System.Data.SqlClient.SqlCommand("SELECT " + LoadFields() + " FROM zzSpellCheckCustom SpellCheckCustom WHERE zzAction = 'D' AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' ORDER BY zzTs", BOGlobals.conn, BOGlobals.trans);
 			}
 
 			dAdapt = new System.Data.SqlClient.SqlDataAdapter(dCommand);
@@ -982,7 +983,7 @@ namespace ElreTra
 		private void LoadInsertsUpdatesBase(System.DateTime dFrom, System.DateTime dTo)
 		{
 			LoadBase(
-			"SpellCheckCustomId IN (SELECT SpellCheckCustomId FROM zzSpellCheckCustom WHERE zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzAction IN ('I','U'))", 0
+			"SpellCheckCustomId IN (SELECT SpellCheckCustomId FROM zzSpellCheckCustom WHERE zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzAction IN ('I','U'))", 0
 			);
 		}
 

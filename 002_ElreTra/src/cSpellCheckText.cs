@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 
 namespace ElreTra
 {
@@ -553,11 +554,11 @@ namespace ElreTra
             SqlCommand cmd;
             if (!BOGlobals.gbInTransaction)
             {
-                cmd = new SqlCommand("SELECT " + LoadFields() + " FROM zzSpellCheckText SpellCheckText WHERE zzAction = 'D' AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' ORDER BY zzTs", BOGlobals.conn);
+                cmd = new SqlCommand("SELECT " + LoadFields() + " FROM zzSpellCheckText SpellCheckText WHERE zzAction = 'D' AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' ORDER BY zzTs", BOGlobals.conn);
             }
             else
             {
-                cmd = new SqlCommand("SELECT " + LoadFields() + " FROM zzSpellCheckText SpellCheckText WHERE zzAction = 'D' AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' ORDER BY zzTs", BOGlobals.conn, BOGlobals.trans);
+                cmd = new SqlCommand("SELECT " + LoadFields() + " FROM zzSpellCheckText SpellCheckText WHERE zzAction = 'D' AND zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' ORDER BY zzTs", BOGlobals.conn, BOGlobals.trans);
             }
             da = new SqlDataAdapter(cmd);
 
@@ -592,7 +593,7 @@ namespace ElreTra
 
         private void LoadInsertsUpdatesBase(DateTime dFrom, DateTime dTo)
         {
-            LoadBase("SpellCheckTextId IN (SELECT SpellCheckTextId FROM zzSpellCheckText WHERE zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff") + "' AND zzAction IN ('I','U'))");
+            LoadBase("SpellCheckTextId IN (SELECT SpellCheckTextId FROM zzSpellCheckText WHERE zzTs > '" + dFrom.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzTs < '" + dTo.ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND zzAction IN ('I','U'))");
         }
 
         public string GetDeleteCommand()
