@@ -29,4 +29,4 @@ CREATE USER IF NOT EXISTS 'elretra'@'127.0.0.1' IDENTIFIED BY 'elretra';
 GRANT ALL PRIVILEGES ON ElreTra.* TO 'elretra'@'localhost';
 GRANT ALL PRIVILEGES ON ElreTra.* TO 'elretra'@'127.0.0.1';
 SQL
-mariadb ElreTra < 002_ElreTra/sql/ElreTra.sql
+mariadb ElreTra < ElreTra/sql/ElreTra.sql
