@@ -187,7 +187,7 @@ namespace ElreTra
             else
             {
 
-                mtProps.FldSysSettingId = ds.Tables["FldSysSetting"].Rows[iRowPointer]["FldSysSettingId"].ToString() == "" ? System.Guid.Parse("00000000-0000-0000-0000-000000000000") : (System.Guid)ds.Tables["FldSysSetting"].Rows[iRowPointer]["FldSysSettingId"];
+                mtProps.FldSysSettingId = ds.Tables["FldSysSetting"].Rows[iRowPointer]["FldSysSettingId"].ToString() == "" ? System.Guid.Empty : (System.Guid)ds.Tables["FldSysSetting"].Rows[iRowPointer]["FldSysSettingId"];
                 mtProps.SettingName = ds.Tables["FldSysSetting"].Rows[iRowPointer]["SettingName"].ToString();
                 mtProps.SettingValue = ds.Tables["FldSysSetting"].Rows[iRowPointer]["SettingValue"].ToString();
                 mtProps.ForOffice = ds.Tables["FldSysSetting"].Rows[iRowPointer]["ForOffice"].ToString();
@@ -201,7 +201,7 @@ namespace ElreTra
     
         private void BlankBase()
         {
-            mtProps.FldSysSettingId = System.Guid.Parse("00000000-0000-0000-0000-000000000000");
+            mtProps.FldSysSettingId = System.Guid.Empty;
             mtProps.SettingName = "";
             mtProps.SettingValue = "";
             mtProps.ForOffice = "";
@@ -380,7 +380,7 @@ namespace ElreTra
         }
         public bool bNew()
         {
-	        return mtProps.FldSysSettingId  == System.Guid.Parse("00000000-0000-0000-0000-000000000000");
+	        return mtProps.FldSysSettingId  == System.Guid.Empty;
         }
         public string ValidationErrorText
         {

@@ -219,9 +219,9 @@ public class cSpellCheck {
 
 		} else {
 
-			mtProps.SpellCheckId		= ds.Tables["SpellCheck"].Rows[iRowPointer]["SpellCheckId"].ToString() == "" ? Guid.Parse("00000000-0000-0000-0000-000000000000") : (Guid)ds.Tables["SpellCheck"].Rows[iRowPointer]["SpellCheckId"];
+			mtProps.SpellCheckId		= ds.Tables["SpellCheck"].Rows[iRowPointer]["SpellCheckId"].ToString() == "" ? Guid.Empty : (Guid)ds.Tables["SpellCheck"].Rows[iRowPointer]["SpellCheckId"];
 			mtProps.IntId				= ds.Tables["SpellCheck"].Rows[iRowPointer]["IntId"].ToString() == "" ? 0 : (int)ds.Tables["SpellCheck"].Rows[iRowPointer]["IntId"];
-			mtProps.GuidId				= ds.Tables["SpellCheck"].Rows[iRowPointer]["GuidId"].ToString() == "" ? Guid.Parse("00000000-0000-0000-0000-000000000000") : (Guid)ds.Tables["SpellCheck"].Rows[iRowPointer]["GuidId"];
+			mtProps.GuidId				= ds.Tables["SpellCheck"].Rows[iRowPointer]["GuidId"].ToString() == "" ? Guid.Empty : (Guid)ds.Tables["SpellCheck"].Rows[iRowPointer]["GuidId"];
 			mtProps.EntityName			= ds.Tables["SpellCheck"].Rows[iRowPointer]["EntityName"].ToString();
 			mtProps.FieldName			= ds.Tables["SpellCheck"].Rows[iRowPointer]["FieldName"].ToString();
 			mtProps.MaxLength			= ds.Tables["SpellCheck"].Rows[iRowPointer]["MaxLength"].ToString() == "" ? 0 : (int)ds.Tables["SpellCheck"].Rows[iRowPointer]["MaxLength"];
@@ -237,9 +237,9 @@ public class cSpellCheck {
 	}
 
 	private void			BlankBase				() {
-		mtProps.SpellCheckId		= Guid.Parse("00000000-0000-0000-0000-000000000000");
+		mtProps.SpellCheckId		= Guid.Empty;
 		mtProps.IntId				= 0;
-		mtProps.GuidId				= Guid.Parse("00000000-0000-0000-0000-000000000000");
+		mtProps.GuidId				= Guid.Empty;
 		mtProps.EntityName			= "";
 		mtProps.FieldName			= "";
 		mtProps.MaxLength			= 0;
@@ -439,7 +439,7 @@ public class cSpellCheck {
 
 	}
 	public bool				bNew					() {
-		return		mtProps.SpellCheckId == Guid.Parse("00000000-0000-0000-0000-000000000000");
+		return		mtProps.SpellCheckId == Guid.Empty;
 	}
 	public string			ValidationErrorText		{
 		get{ return msValidationErrorText; }
@@ -466,7 +466,7 @@ public class cSpellCheck {
 
 			case "GuidId":
 
-				if(mtProps.GuidId == Guid.Parse("00000000-0000-0000-0000-000000000000")) return "Null";
+				if(mtProps.GuidId == Guid.Empty) return "Null";
 
 				return "'" + mtProps.GuidId.ToString() + "'";
 

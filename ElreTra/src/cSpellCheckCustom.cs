@@ -321,7 +321,7 @@ namespace ElreTra
 			else
 
 			{
-				mtProps.SpellCheckCustomId = ds.Tables["SpellCheckCustom"].Rows[iRowPointer]["SpellCheckCustomId"].ToString() == "" ? System.Guid.Parse("00000000-0000-0000-0000-000000000000") : (System.Guid)ds.Tables["SpellCheckCustom"].Rows[iRowPointer]["SpellCheckCustomId"];
+				mtProps.SpellCheckCustomId = ds.Tables["SpellCheckCustom"].Rows[iRowPointer]["SpellCheckCustomId"].ToString() == "" ? System.Guid.Empty : (System.Guid)ds.Tables["SpellCheckCustom"].Rows[iRowPointer]["SpellCheckCustomId"];
 
 				mtProps.CustomText = ds.Tables["SpellCheckCustom"].Rows[iRowPointer]["CustomText"].ToString();
 
@@ -336,7 +336,7 @@ namespace ElreTra
 
 		private void BlankBase()
 		{
-			mtProps.SpellCheckCustomId = System.Guid.Parse("00000000-0000-0000-0000-000000000000");
+			mtProps.SpellCheckCustomId = System.Guid.Empty;
 			mtProps.CustomText = "";
 			mtProps.Username = "";
 			mtProps.CreateTs = System.Convert.ToDateTime("1900/01/01", CultureInfo.InvariantCulture);
@@ -533,7 +533,7 @@ namespace ElreTra
 
 		public bool bNew()
 		{
-			return (mtProps.SpellCheckCustomId == System.Guid.Parse("00000000-0000-0000-0000-000000000000"));
+			return (mtProps.SpellCheckCustomId == System.Guid.Empty);
 		}
 
 		/////////////////////////////////////////////////////////////////////////////////////////

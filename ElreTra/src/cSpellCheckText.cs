@@ -202,16 +202,16 @@ namespace ElreTra
             }
             else
             {
-                mtProps.SpellCheckTextId = (ds.Tables["SpellCheckText"].Rows[iRowPointer]["SpellCheckTextId"].ToString() == "" ? System.Guid.Parse("00000000-0000-0000-0000-000000000000") : (System.Guid)ds.Tables["SpellCheckText"].Rows[iRowPointer]["SpellCheckTextId"]);
-                mtProps.SpellCheckId = (ds.Tables["SpellCheckText"].Rows[iRowPointer]["SpellCheckId"].ToString() == "" ? System.Guid.Parse("00000000-0000-0000-0000-000000000000") : (System.Guid)ds.Tables["SpellCheckText"].Rows[iRowPointer]["SpellCheckId"]);
+                mtProps.SpellCheckTextId = (ds.Tables["SpellCheckText"].Rows[iRowPointer]["SpellCheckTextId"].ToString() == "" ? System.Guid.Empty : (System.Guid)ds.Tables["SpellCheckText"].Rows[iRowPointer]["SpellCheckTextId"]);
+                mtProps.SpellCheckId = (ds.Tables["SpellCheckText"].Rows[iRowPointer]["SpellCheckId"].ToString() == "" ? System.Guid.Empty : (System.Guid)ds.Tables["SpellCheckText"].Rows[iRowPointer]["SpellCheckId"]);
                 mtProps.CheckText = ds.Tables["SpellCheckText"].Rows[iRowPointer]["CheckText"].ToString();
             }
 
         }
         private void BlankBase()
         {
-            mtProps.SpellCheckTextId = System.Guid.Parse("00000000-0000-0000-0000-000000000000");
-            mtProps.SpellCheckId = System.Guid.Parse("00000000-0000-0000-0000-000000000000");
+            mtProps.SpellCheckTextId = System.Guid.Empty;
+            mtProps.SpellCheckId = System.Guid.Empty;
             mtProps.CheckText = "";
         }
         public bool EOF()
@@ -306,7 +306,7 @@ namespace ElreTra
 
         public bool bNew()
         {
-            return (mtProps.SpellCheckTextId == System.Guid.Parse("00000000-0000-0000-0000-000000000000"));
+            return (mtProps.SpellCheckTextId == System.Guid.Empty);
         }
 
         public string ValidationErrorText { get => msValidationErrorText; }
