@@ -1366,7 +1366,7 @@ namespace ElreTra
 
 		public string ColumnHeading()
 		{
-			return LoadFields().Replace(", ", "\t") ?? "";
+			return LoadFields().Replace(", ", "\t");
 		}
 
 		public string ColumnList()

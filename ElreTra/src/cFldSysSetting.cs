@@ -403,12 +403,12 @@ namespace ElreTra
         {
             switch (asName)
             {
-                case "SettingName": return "'" + mtProps.SettingName.ToString().Trim().Replace("'","''") + "'";
+                case "SettingName": return "'" + mtProps.SettingName.Trim().Replace("'","''") + "'";
                 case "FldSysSettingId":	return "'" + mtProps.FldSysSettingId.ToString() + "'";
-                case "SettingValue": return "'" + mtProps.SettingValue.ToString().Trim().Replace("'","''") + "'";
-                case "ForOffice": return "'" + mtProps.ForOffice.ToString().Trim().Replace("'","''") + "'";
-                case "ForTablet": return "'" + mtProps.ForTablet.ToString().Trim().Replace("'","''") + "'";
-                case "ForEmployee": return "'" + mtProps.ForEmployee.ToString().Trim().Replace("'","''") + "'";
+                case "SettingValue": return "'" + mtProps.SettingValue.Trim().Replace("'","''") + "'";
+                case "ForOffice": return "'" + mtProps.ForOffice.Trim().Replace("'","''") + "'";
+                case "ForTablet": return "'" + mtProps.ForTablet.Trim().Replace("'","''") + "'";
+                case "ForEmployee": return "'" + mtProps.ForEmployee.Trim().Replace("'","''") + "'";
                 case "EmployeeId": return mtProps.EmployeeId == 0 ? "Null" : mtProps.EmployeeId.ToString() ;
 		    }
             return "";
@@ -741,9 +741,7 @@ namespace ElreTra
         
         public string ColumnHeading()
         {
-            string sCols;
-            sCols = LoadFields().Replace(", ","\t"); //convert to tab format
-            return sCols;
+            return LoadFields().Replace(", ","\t"); //convert to tab format
         }
         
         public string ColumnList() {

@@ -472,27 +472,27 @@ public class cSpellCheck {
 
 			case "EntityName":
 
-				return "'" + mtProps.EntityName.ToString().Trim().Replace("'", "''") + "'";
+				return "'" + mtProps.EntityName.Trim().Replace("'", "''") + "'";
 			case "FieldName":
 
-				return "'" + mtProps.FieldName.ToString().Trim().Replace("'", "''") + "'";
+				return "'" + mtProps.FieldName.Trim().Replace("'", "''") + "'";
 			case "MaxLength":
 
 				return mtProps.MaxLength.ToString();
 			case "EditDescription":
 
-				return "'" + mtProps.EditDescription.ToString().Trim().Replace("'", "''") + "'";
+				return "'" + mtProps.EditDescription.Trim().Replace("'", "''") + "'";
 			case "StartTs":
 
 				return "'" + mtProps.StartTs.ToString(sDateFormat, CultureInfo.InvariantCulture) + "'";
 			case "UserName":
 
-				if(mtProps.UserName.ToString().Trim() == "") return "Null";
+				if(mtProps.UserName.Trim() == "") return "Null";
 
-				return "'" + mtProps.UserName.ToString().Trim().Replace("'", "''") + "'";
+				return "'" + mtProps.UserName.Trim().Replace("'", "''") + "'";
 			case "Status":
 
-				return "'" + mtProps.Status.ToString().Trim().Replace("'", "''") + "'";
+				return "'" + mtProps.Status.Trim().Replace("'", "''") + "'";
 			case "StatusTs":
 
 				return "'" + mtProps.StatusTs.ToString(sDateFormat, CultureInfo.InvariantCulture) + "'";

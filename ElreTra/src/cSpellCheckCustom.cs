@@ -574,17 +574,17 @@ namespace ElreTra
 					return ("'" + mtProps.SpellCheckCustomId.ToString() + "'");
 
 				case "CustomText":
-					return ("'" + mtProps.CustomText.ToString().Trim().Replace("'", "''") + "'");
+					return ("'" + mtProps.CustomText.Trim().Replace("'", "''") + "'");
 
 				case "Username":
-					if (mtProps.Username.ToString().Trim() == "") return ("Null");
-					return ("'" + mtProps.Username.ToString().Trim().Replace("'", "''") + "'");
+					if (mtProps.Username.Trim() == "") return ("Null");
+					return ("'" + mtProps.Username.Trim().Replace("'", "''") + "'");
 
 				case "CreateTs":
 					return ("'" + mtProps.CreateTs.ToString(format, CultureInfo.InvariantCulture) + "'");
 
 				case "Exclude":
-					return ("'" + mtProps.Exclude.ToString().Trim().Replace("'", "''") + "'");
+					return ("'" + mtProps.Exclude.Trim().Replace("'", "''") + "'");
 
 				default:
 					return ("");

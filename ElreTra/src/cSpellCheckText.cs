@@ -330,8 +330,8 @@ namespace ElreTra
 
                 case "CheckText":
                     {
-                        if (mtProps.CheckText.ToString().Trim() == "") return ("Null");
-                        return ("'" + mtProps.CheckText.ToString().Trim().Replace("'", "''") + "'");
+                        if (mtProps.CheckText.Trim() == "") return ("Null");
+                        return ("'" + mtProps.CheckText.Trim().Replace("'", "''") + "'");
                     }
             }
 
